@@ -32,6 +32,7 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public void ActivateGameOver()
     {
+        gameOver = true;
         levelMusic.Stop();
         speechBubble.SetActive(true);
         Invoke("ActualGameOver", 1f);
