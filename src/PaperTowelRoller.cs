@@ -23,8 +23,8 @@ public class PaperTowelRoller : MonoBehaviour
     {
         if(rolling == true)
         {
-            // Turns 20 degrees per second about the vertical axis through its own position.
-            transform.RotateAround(transform.position, Vector3.up, 20f * Time.deltaTime);
+            // Turns 20 degrees per second in the screen plane, about the axis through its own position.
+            transform.RotateAround(transform.position, Vector3.forward, 20f * Time.deltaTime);
             rollTimer -= Time.deltaTime;
             // With rollTime 3, the ramp appears about 3 seconds after the sister's touch.
             if(rollTimer <= 0)

@@ -30,16 +30,16 @@ public class Vase : MonoBehaviour
         if(wobblingActive == true)
         {
             wobblingTimer -= Time.deltaTime;
-            // Once at zero, BreakVase runs every frame until the wobble stops, so StartGameOver is
-            // queued many times.
+            // Once at zero, the wobble ends and BreakVase runs once, so StartGameOver is queued once.
             if(wobblingTimer <= 0)
             {
+                wobblingActive = false;
                 BreakVase();
             }
         }
 
-        // The sister can still steady the vase after the timer runs out, but queued game-over
-        // calls remain.
+        // The sister can still steady the vase after the timer runs out, but the queued game-over
+        // call remains.
         if(sisterInPlace == true)
         {
             if(Input.GetAxisRaw("SisterButton2") > 0)

@@ -188,16 +188,16 @@ public class JobTests
     public void PaperTowelRollsForRollTimeThenShowsTheRamp()
     {
         Level("enter Brother PaperTowelRoller", "wait 0.1");
-        Assert.Equal(0f, Get("PaperTowelRoller").transform.eulerAngles.y);
+        Assert.Equal(0f, Get("PaperTowelRoller").transform.eulerAngles.z);
         Play("enter Sister PaperTowelRoller", "wait 1");
-        Assert.InRange(Get("PaperTowelRoller").transform.eulerAngles.y, 19.5f, 20.5f);
+        Assert.InRange(Get("PaperTowelRoller").transform.eulerAngles.z, 19.5f, 20.5f);
         Assert.False(Get("PaperTowelRamp").activeSelf);
         Play("wait 2.1");
         Assert.True(Get("PaperTowelRamp").activeSelf);
-        float stopped = Get("PaperTowelRoller").transform.eulerAngles.y;
+        float stopped = Get("PaperTowelRoller").transform.eulerAngles.z;
         Assert.InRange(stopped, 59.5f, 61f);
         Play("wait 1");
-        Assert.Equal(stopped, Get("PaperTowelRoller").transform.eulerAngles.y);
+        Assert.Equal(stopped, Get("PaperTowelRoller").transform.eulerAngles.z);
     }
 
     [Fact]

@@ -14,7 +14,7 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 up => new Vector3(0f, 1f, 0f);
+        public static Vector3 forward => new Vector3(0f, 0f, 1f);
 
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
